@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -95,6 +97,8 @@ public class BattleTests
         Assert.Equal(0, Get<int>(spawner, "selectedHero"));
         float distance = (heroes[0].transform.position - new Vector3(0, -4, 0)).magnitude;
         Assert.InRange(distance, 0.7f, 1f);
+        // Walking turns a hero about z alone, never upside down.
+        Assert.All(heroes, hero => Assert.True(hero.transform.rotation.x == 0 && hero.transform.rotation.y == 0 && hero.transform.rotation.w > 0));
     }
 
     [Fact]
@@ -143,7 +147,9 @@ public class BattleTests
         Assert.Equal(100, Get<int>(shooter, "health"));
         Assert.Equal(100, Get<int>(between, "health"));
 
-        // The enemy aims at the closest hero, and its shot leaves the enemy unhurt.
+        // The enemy aims at the closest hero, and its shot leaves the enemy unhurt; aiming leaves no objects behind.
+        var objects = (HashSet<GameObject>)typeof(Engine).GetField("objects", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+        int count = objects.Count;
         Set(enemy, "attackCooldown", 1001);
         Frames(2);
         Assert.Equal(between.transform.position, Get<Vector3>(enemy, "attackTarget"));
@@ -153,6 +159,7 @@ public class BattleTests
         Assert.Equal(100 - shot.GetDamage(), Get<int>(between, "health"));
         Assert.Equal(100 - hit, Get<int>(enemy, "health"));
         Assert.Equal(100, Get<int>(shooter, "health"));
+        Assert.Equal(count, objects.Count);
     }
 
     [Fact]

@@ -99,7 +99,7 @@ public class Character : MonoBehaviour
         {
             transform.position = Vector3.MoveTowards(this.transform.position, moveTarget, speed);
             this.transform.LookAt(moveTarget);
-            transform.rotation = new Quaternion(0f, 0f, transform.rotation.y, 0f);
+            transform.rotation = new Quaternion(0f, 0f, transform.rotation.z, transform.rotation.w);
         }
         if ((transform.position - moveTarget).magnitude < minDistance)
         {

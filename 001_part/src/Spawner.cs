@@ -94,9 +94,8 @@ public class Spawner : MonoBehaviour
         //Tell enemies to attack hero closest to them
         foreach (GameObject obj in enemies)
         {
-            // With no heroes, this fresh empty object becomes the attack target; a new one is
-            // created for every enemy on every frame.
-            GameObject currentClosest = new GameObject();
+            // With no heroes, the spawner itself becomes the attack target.
+            GameObject currentClosest = gameObject;
             // Heroes 10000 or more units away are never chosen.
             float closest = 10000;
 
