@@ -673,13 +673,13 @@ public class FaceManager : MonoBehaviour
 				mouthSprite.color = Color.white;
 				break;
 			case Face.Randomized:
-				SetEyebrow(false, leftEyebrow.transform, leftEyebrowSprite, (Eyebrow)UnityEngine.Random.Range(0, 7), (Position)UnityEngine.Random.Range(2, 5));
-				SetEyebrow(true, rightEyebrow.transform, rightEyebrowSprite, (Eyebrow)UnityEngine.Random.Range(0, 7), (Position)UnityEngine.Random.Range(2, 5));
-				SetSclera(false, leftSclera.transform, leftScleraSprite, (Sclera)UnityEngine.Random.Range(0, 9), Position.Top);
-				SetSclera(true, rightSclera.transform, rightScleraSprite, (Sclera)UnityEngine.Random.Range(0, 9), Position.Top);
-				SetPupil(false, leftPupil.transform, leftPupilSprite, (Pupil)UnityEngine.Random.Range(0, 1), Position.Middle_Left);
-				SetPupil(true, rightPupil.transform, rightPupilSprite, (Pupil)UnityEngine.Random.Range(0, 1), Position.Middle_Right);
-				SetMouth(mouth.transform, mouthSprite, (Mouth)UnityEngine.Random.Range(0, 9), Position.Top);
+				SetEyebrow(false, leftEyebrow.transform, leftEyebrowSprite, (Eyebrow)UnityEngine.Random.Range(0, 5), (Position)UnityEngine.Random.Range(2, 5));
+				SetEyebrow(true, rightEyebrow.transform, rightEyebrowSprite, (Eyebrow)UnityEngine.Random.Range(0, 5), (Position)UnityEngine.Random.Range(2, 5));
+				SetSclera(false, leftSclera.transform, leftScleraSprite, (Sclera)UnityEngine.Random.Range(0, 5), Position.Top);
+				SetSclera(true, rightSclera.transform, rightScleraSprite, (Sclera)UnityEngine.Random.Range(0, 5), Position.Top);
+				SetPupil(false, leftPupil.transform, leftPupilSprite, (Pupil)UnityEngine.Random.Range(0, 2), Position.Middle_Left);
+				SetPupil(true, rightPupil.transform, rightPupilSprite, (Pupil)UnityEngine.Random.Range(0, 2), Position.Middle_Right);
+				SetMouth(mouth.transform, mouthSprite, (Mouth)UnityEngine.Random.Range(0, 10), Position.Top);
 				mouthSprite.color = mouthColor;
 				if (setLeft) {
 					leftPupilSprite.color = leftPupilColor;
