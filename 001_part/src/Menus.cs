@@ -5,11 +5,18 @@ public class Menus : MonoBehaviour
 {
     [SerializeField]
     private AudioSource audioSource;
+    private static Menus instance;
 
     private void Awake()
     {
         // Keeps this object and its audio source alive across scene loads, so the click sound
-        // started by StartGame is not cut off when the scene changes.
+        // started by StartGame is not cut off when the scene changes. The menu kept from an
+        // earlier visit to MainMenu gives way to the new one.
+        if (instance != null)
+        {
+            Destroy(instance.gameObject);
+        }
+        instance = this;
         DontDestroyOnLoad(gameObject);
     }
 
