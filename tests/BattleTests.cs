@@ -206,7 +206,7 @@ public class BattleTests
 
         Telegraph telegraph = Object.FindObjectsOfType<Telegraph>().Single();
         Assert.Equal(new Color(1, 0, 0, 100f / 255f), telegraph.gameObject.GetComponent<SpriteRenderer>().color);
-        Assert.Equal(new[] { inside, leaving }, Get<System.Collections.Generic.List<Character>>(telegraph, "characters"));
+        Assert.Equal(new[] { inside, leaving }, Get<List<Character>>(telegraph, "characters"));
         Calm(leaving.gameObject, -2, -4);
 
         int warning = 0;
