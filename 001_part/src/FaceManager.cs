@@ -170,7 +170,7 @@ public class FaceManager : MonoBehaviour
 #endregion
     /// <summary>
     /// Random.Range with int arguments excludes the upper bound, so this yields 1 to 14, which is
-    /// Neutral through Hurt. Default and the later faces are never picked. This range matches
+    /// Neutral through Horny. Default and the later faces are never picked. This range matches
     /// numFaces = 14 set in Start.
     /// </summary>
     public Face RandomFace()
