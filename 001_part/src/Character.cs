@@ -120,8 +120,8 @@ public class Character : MonoBehaviour
             attackCooldown = 0;           
         }
         attackCooldown++;
-        // Cleared every frame after other scripts' Update may have read it; OnMouseOver runs after
-        // Update, so the flag set there lasts into the next frame.
+        // Cleared every frame after other scripts' Update may have read it; OnMouseOver runs before
+        // Update, so the flag set there holds only within that frame.
         isClicked = false;
 
         // isDead makes the death sound play only once even as health stays at or below zero.
